@@ -1,0 +1,85 @@
+using System;
+
+namespace Garleza.Devices
+{
+    public sealed partial class TimecodeGenerator : IDisposable
+    {
+        #region Defines
+
+        #region TimecodeTypeFlags
+
+        /// <summary>
+        /// Each member is one timecode type code; combining them with | does not give a valid type.
+        /// </summary>
+        [Flags]
+        public enum tTimecodeTypes
+        {
+            SMPTE_LTC = 0x1191,
+            SMPTE_VITC = 0x1192,
+            MidiQF = 0x1193,
+            MidiFull = 0x1194,
+        };
+
+        #endregion TimecodeTypeFlags
+
+        #region SyncSourceFlags
+
+        [Flags]
+        public enum tSyncSources
+        {
+            Video = 0x119b,
+            Reader = 0x119c,
+            Free = 0x119d,
+        };
+
+        #endregion SyncSourceFlags
+
+        #region ReferenceSourceFlags
+
+        /// <summary>
+        /// These share values with tSyncSources.Reader and Free, so a cast between the two enums
+        /// keeps the meaning; Video has no counterpart here.
+        /// </summary>
+        [Flags]
+        public enum tReferenceSources
+        {
+            Reader = 0x119c,
+            Free = 0x119d,
+        };
+
+        #endregion ReferenceSourceFlags
+
+        #endregion Defines
+
+        #region Members
+
+        private bool bDisposed;
+
+        protected unsafe IAMTimecodeGenerator* m_pTimecodeGenerator;
+
+        #endregion Members
+
+        #region Operators
+
+        /// <summary>
+        /// Returns the stored generator pointer without adding a reference, so it is valid only
+        /// until this wrapper is disposed.
+        /// </summary>
+        public static unsafe implicit operator IAMTimecodeGenerator*(TimecodeGenerator timecodeGenerator)
+        {
+            return timecodeGenerator.m_pTimecodeGenerator;
+        }
+
+        #endregion Operators
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            GC.SuppressFinalize(this);
+            Cleanup();
+        }
+
+        #endregion
+    }
+}

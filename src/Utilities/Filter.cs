@@ -1,0 +1,135 @@
+using System;
+using System.Collections;
+using Garleza.Win32;
+using DShowNET;
+
+namespace Garleza.Utilities
+{
+	/// <summary>
+	/// IBaseFilter object helper.
+	/// <remarks>
+	/// To use this you must have DirectX managed libraries.
+	/// </remarks>
+	/// <list type="example">
+	/// <item> attach Graph attribute </item>
+	/// <item> find filter in device category </item>
+	/// <item> call Load() with filter name </item>
+	/// </list>
+	/// </remarks>
+	/// </summary>
+	public partial class Filter : IConnectable, IDisposable
+	{
+		private bool bDisposed;
+		private ArrayList m_pPinList;
+
+		private unsafe HINSTANCE__* m_hModule;
+		unsafe protected HINSTANCE__* Module
+		{
+			get { return m_hModule; }
+			set {m_hModule = value; }
+		}
+
+		unsafe protected IBaseFilter* m_pBaseFilter;
+
+		/// <summary>
+		/// IBaseFilter interface wrapper.
+		/// </summary>
+		/// <param name="fltr">Filter object to convert</param>
+		public static unsafe implicit operator IBaseFilter*(Filter fltr)
+		{
+			return fltr.m_pBaseFilter;
+		}
+
+		/// <summary>
+		/// Gets this filter's IPin* array.
+		/// </summary>
+		/// <returns>
+		/// <list type="bullet">
+		/// <item> Pin* list if success, or </item>
+		/// <item> ApplicationException thrown if failure </item>
+		/// </list>
+		/// </returns>
+		public ArrayList GetPinList()
+		{
+			// The pin list is rebuilt on each call, so earlier lists may hold stale entries.
+			int hr = UpdatePins();
+			if(hr < 0)
+			{
+				// Unlike the input and output lists, failure here throws instead of returning an
+				// empty list.
+				throw 
+					new ApplicationException( string.Format("ERROR: Filter::GetPinList failure.\n Error code is 0x{0:X}", hr ));
+			}
+
+			return m_pPinList;
+		}
+		
+		/// <summary>
+		/// Gets this filter's IPin* array of input pins type.
+		/// </summary>
+		/// <returns>
+		/// <list type="bullet">
+		/// <item> Pin* list if success, or </item>
+		/// <item> empty list if no input pins </item>
+		/// </list>
+		/// </returns>
+		public override ArrayList GetInputPinList()
+		{
+			ArrayList inputPinList = new ArrayList();
+
+			// On failure an empty list is returned, so an error looks the same as a filter with no
+			// input pins.
+			if( UpdatePins()>=0 )
+			{
+				for(int i=0; i<m_pPinList.Count; i++)
+				{
+					Pin pin = m_pPinList[i] as Pin;
+
+					if( pin.GetDirection() == Pin.tPinDirection.InputPin)
+						inputPinList.Add( pin );
+				}
+			}
+			
+			return inputPinList;
+		}
+		
+		/// <summary>
+		/// Gets this filter's IPin* array of output pins type.
+		/// </summary>
+		/// <returns>
+		/// <list type="bullet">
+		/// <item> Pin* list if success, or </item>
+		/// <item> empty list if no output pins </item>
+		/// </list>
+		/// </returns>
+		public override ArrayList GetOutputPinList()
+		{
+			ArrayList outputPinList = new ArrayList();
+
+			// As with the input list, an error returns an empty list.
+			if ( UpdatePins()>=0 )
+			{
+				for( int i = 0; i<m_pPinList.Count; i++)
+				{
+					Pin pin =  m_pPinList[i] as Pin;
+
+					if( pin.GetDirection() == Pin.tPinDirection.OutputPin)
+						outputPinList.Add( pin );
+				}
+			}
+			return outputPinList;
+		}
+
+		/// <summary>
+		/// Gets IUnknown* of this filter (COM legacy).
+		/// </summary>
+		public unsafe IntPtr GetIUnknown
+		{
+			get
+			{ 
+				IntPtr iunk = new IntPtr((void*)m_pBaseFilter);
+				return iunk;
+			}
+		}
+	}
+}
