@@ -299,5 +299,122 @@ namespace Garleza.Devices
         }
 
         #endregion Properties
+
+        #region Construction
+
+        /// <summary>
+        /// Reads the device's names and CLSID from its moniker's property bag, binds its
+        /// capture filter, and gets the filter's device, transport and timecode interfaces,
+        /// each null where the filter lacks it.
+        /// </summary>
+        /// <param name="pMoniker">The device's moniker</param>
+        public unsafe Device(IMoniker* pMoniker)
+        {
+            IPropertyBag* pPropertyBag;
+            IBaseFilter* pBaseFilter = null;
+            Guid iid = typeof(IPropertyBag).GUID;
+            object value;
+
+            int hr = pMoniker->BindToStorage(null, null, ref iid, (void**)&pPropertyBag);
+            if (hr >= 0)
+            {
+                if (pPropertyBag->Read("FriendlyName", out value, null) >= 0)
+                    m_pFriendlyName = value as String;
+                if (pPropertyBag->Read("DevicePath", out value, null) >= 0)
+                    m_pDevicePath = value as String;
+                if (pPropertyBag->Read("CLSID", out value, null) >= 0)
+                    m_DeviceClsid = new Guid(value as String);
+                pPropertyBag->Release();
+
+                iid = typeof(IBaseFilter).GUID;
+                hr = pMoniker->BindToObject(null, null, ref iid, (void**)&pBaseFilter);
+            }
+            if (hr < 0)
+            {
+                throw new ApplicationException(string.Format(
+                    "ERROR: Device cannot be constructed.\n Error code is 0x{0:X}", hr));
+            }
+
+            captureFilter = new Garleza.Utilities.Filter(pBaseFilter);
+            pBaseFilter->Release();
+            m_pMoniker = pMoniker;
+            m_pMoniker->AddRef();
+            m_pMoniker->GetDisplayName(null, null, out m_pDisplayName);
+
+            m_pDevice = (IAMExtDevice*)captureFilter.QueryInterface(typeof(IAMExtDevice));
+
+            IAMExtTransport* pExtTransport = (IAMExtTransport*)captureFilter.QueryInterface(typeof(IAMExtTransport));
+            if (pExtTransport != null)
+            {
+                m_pExtTransport = new ExtTransport(pExtTransport);
+                pExtTransport->Release();
+            }
+
+            IAMTimecodeReader* pTimecodeReader = (IAMTimecodeReader*)captureFilter.QueryInterface(typeof(IAMTimecodeReader));
+            if (pTimecodeReader != null)
+            {
+                m_pTimecodeReader = new TimecodeReader(pTimecodeReader);
+                pTimecodeReader->Release();
+            }
+
+            IAMTimecodeGenerator* pTimecodeGenerator = (IAMTimecodeGenerator*)captureFilter.QueryInterface(typeof(IAMTimecodeGenerator));
+            if (pTimecodeGenerator != null)
+            {
+                m_pTimecodeGenerator = new TimecodeGenerator(pTimecodeGenerator);
+                pTimecodeGenerator->Release();
+            }
+
+            IAMTimecodeDisplay* pTimecodeDisplay = (IAMTimecodeDisplay*)captureFilter.QueryInterface(typeof(IAMTimecodeDisplay));
+            if (pTimecodeDisplay != null)
+            {
+                m_pTimecodeDisplay = new TimecodeDisplay(pTimecodeDisplay);
+                pTimecodeDisplay->Release();
+            }
+        }
+
+        /// <summary>
+        /// Disposes the helpers and the capture filter and releases the native pointers;
+        /// each is cleared, so a second call does nothing.
+        /// </summary>
+        private unsafe void Cleanup()
+        {
+            if (m_pExtTransport != null)
+            {
+                m_pExtTransport.Dispose();
+                m_pExtTransport = null;
+            }
+            if (m_pTimecodeReader != null)
+            {
+                m_pTimecodeReader.Dispose();
+                m_pTimecodeReader = null;
+            }
+            if (m_pTimecodeGenerator != null)
+            {
+                m_pTimecodeGenerator.Dispose();
+                m_pTimecodeGenerator = null;
+            }
+            if (m_pTimecodeDisplay != null)
+            {
+                m_pTimecodeDisplay.Dispose();
+                m_pTimecodeDisplay = null;
+            }
+            if (captureFilter != null)
+            {
+                captureFilter.Dispose();
+                captureFilter = null;
+            }
+            if (m_pDevice != null)
+            {
+                m_pDevice->Release();
+                m_pDevice = null;
+            }
+            if (m_pMoniker != null)
+            {
+                m_pMoniker->Release();
+                m_pMoniker = null;
+            }
+        }
+
+        #endregion Construction
     }
 }

@@ -291,5 +291,32 @@ namespace Garleza.Devices
         }
 
         #endregion
+
+        #region Construction
+
+        /// <summary>
+        /// Wraps a native transport and adds a reference to it.
+        /// </summary>
+        /// <param name="pExtTransport">Native transport</param>
+        public unsafe ExtTransport(IAMExtTransport* pExtTransport)
+        {
+            m_pExtTransport = pExtTransport;
+            m_pExtTransport->AddRef();
+        }
+
+        /// <summary>
+        /// Releases the native transport once.
+        /// </summary>
+        private unsafe void Cleanup()
+        {
+            if (!bDisposed)
+            {
+                m_pExtTransport->Release();
+                m_pExtTransport = null;
+                bDisposed = true;
+            }
+        }
+
+        #endregion Construction
     }
 }

@@ -93,5 +93,32 @@ namespace Garleza.Devices
         }
 
         #endregion
+
+        #region Construction
+
+        /// <summary>
+        /// Wraps a native timecode display and adds a reference to it.
+        /// </summary>
+        /// <param name="pTimecodeDisplay">Native timecode display</param>
+        public unsafe TimecodeDisplay(IAMTimecodeDisplay* pTimecodeDisplay)
+        {
+            m_pTimecodeDisplay = pTimecodeDisplay;
+            m_pTimecodeDisplay->AddRef();
+        }
+
+        /// <summary>
+        /// Releases the native timecode display once.
+        /// </summary>
+        private unsafe void Cleanup()
+        {
+            if (!bDisposed)
+            {
+                m_pTimecodeDisplay->Release();
+                m_pTimecodeDisplay = null;
+                bDisposed = true;
+            }
+        }
+
+        #endregion Construction
     }
 }

@@ -81,5 +81,32 @@ namespace Garleza.Devices
         }
 
         #endregion
+
+        #region Construction
+
+        /// <summary>
+        /// Wraps a native timecode generator and adds a reference to it.
+        /// </summary>
+        /// <param name="pTimecodeGenerator">Native timecode generator</param>
+        public unsafe TimecodeGenerator(IAMTimecodeGenerator* pTimecodeGenerator)
+        {
+            m_pTimecodeGenerator = pTimecodeGenerator;
+            m_pTimecodeGenerator->AddRef();
+        }
+
+        /// <summary>
+        /// Releases the native timecode generator once.
+        /// </summary>
+        private unsafe void Cleanup()
+        {
+            if (!bDisposed)
+            {
+                m_pTimecodeGenerator->Release();
+                m_pTimecodeGenerator = null;
+                bDisposed = true;
+            }
+        }
+
+        #endregion Construction
     }
 }

@@ -55,5 +55,32 @@ namespace Garleza.Devices
         }
 
         #endregion
+
+        #region Construction
+
+        /// <summary>
+        /// Wraps a native timecode reader and adds a reference to it.
+        /// </summary>
+        /// <param name="pTimecodeReader">Native timecode reader</param>
+        public unsafe TimecodeReader(IAMTimecodeReader* pTimecodeReader)
+        {
+            m_pTimecodeReader = pTimecodeReader;
+            m_pTimecodeReader->AddRef();
+        }
+
+        /// <summary>
+        /// Releases the native timecode reader once.
+        /// </summary>
+        private unsafe void Cleanup()
+        {
+            if (!bDisposed)
+            {
+                m_pTimecodeReader->Release();
+                m_pTimecodeReader = null;
+                bDisposed = true;
+            }
+        }
+
+        #endregion Construction
     }
 }

@@ -104,5 +104,17 @@ namespace Garleza.Utilities
 			get{ return m_pWaveFormat->nChannels; }
 			set{ m_pWaveFormat->nChannels = value; }
 		}
+
+		/// <summary>
+		/// Constructor: keeps its own task-memory copy of the media type's
+		/// WAVEFORMATEX block.
+		/// </summary>
+		private unsafe AudioStreamInfo(MediaType mt)
+		{
+			bDisposed = false;
+			m_pWaveFormat = (tWAVEFORMATEX*)Ole32.CoTaskMemAlloc( sizeof(tWAVEFORMATEX) );
+			*m_pWaveFormat = new tWAVEFORMATEX();
+			Buffer.MemoryCopy( (void*)mt.FormatBuffer, m_pWaveFormat, sizeof(tWAVEFORMATEX), Math.Min( mt.FormatSize, sizeof(tWAVEFORMATEX) ) );
+		}
 	}
 }

@@ -131,5 +131,121 @@ namespace Garleza.Utilities
 				return iunk;
 			}
 		}
+
+		/// <summary>
+		/// Constructor: wraps a native filter and adds a reference to it.
+		/// </summary>
+		/// <param name="pBaseFilter">Native filter</param>
+		public unsafe Filter(IBaseFilter* pBaseFilter)
+		{
+			bDisposed = false;
+			m_pPinList = new ArrayList();
+			m_pBaseFilter = pBaseFilter;
+			m_pBaseFilter->AddRef();
+		}
+
+		/// <summary>
+		/// Allows clean up resources.
+		/// </summary>
+		public virtual unsafe void Dispose()
+		{
+			if(!bDisposed)
+			{
+				DisposePins();
+				if(m_pBaseFilter != null)
+				{
+					m_pBaseFilter->Release();
+					m_pBaseFilter = null;
+				}
+				bDisposed = true;
+			}
+		}
+
+		/// <summary>
+		/// Rebuilds the pin list from the filter's pins; the pins of the
+		/// earlier list are disposed.
+		/// </summary>
+		/// <returns>
+		/// HRESULT of the pins enumeration.
+		/// </returns>
+		private unsafe int UpdatePins()
+		{
+			IEnumPins* pEnumPins;
+			IPin* pPin;
+			ArrayList pinList = new ArrayList();
+
+			int hr = m_pBaseFilter->EnumPins(&pEnumPins);
+			if(hr < 0)
+				return hr;
+
+			while(pEnumPins->Next(1, &pPin, null) == 0)
+			{
+				pinList.Add( new Pin(pPin) );
+				pPin->Release();
+			}
+			pEnumPins->Release();
+
+			DisposePins();
+			m_pPinList = pinList;
+			return hr;
+		}
+
+		private void DisposePins()
+		{
+			for(int i=0; i<m_pPinList.Count; i++)
+			{
+				(m_pPinList[i] as Pin).Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Queries the filter for the interface of the given struct type.
+		/// </summary>
+		/// <returns>
+		/// The interface pointer with a reference added, or null.
+		/// </returns>
+		internal unsafe void* QueryInterface(Type interfaceType)
+		{
+			Guid iid = interfaceType.GUID;
+			void* pInterface;
+
+			if( m_pBaseFilter->QueryInterface(ref iid, &pInterface) < 0 )
+				return null;
+			return pInterface;
+		}
+
+		/// <summary>
+		/// Gets the filter's module configuration.
+		/// </summary>
+		/// <returns>
+		/// <b>ModuleConfig</b>, or null if the filter has none.
+		/// </returns>
+		public unsafe ModuleConfig ToModuleConfig()
+		{
+			IModuleConfig* pModuleConfig = (IModuleConfig*)QueryInterface(typeof(IModuleConfig));
+			if( pModuleConfig == null )
+				return null;
+
+			ModuleConfig moduleConfig = new InternalModuleConfig(pModuleConfig);
+			pModuleConfig->Release();
+			return moduleConfig;
+		}
+
+		/// <summary>
+		/// Gets the filter's reference clock.
+		/// </summary>
+		/// <returns>
+		/// <b>ReferenceClock</b>, or null if the filter has none.
+		/// </returns>
+		public unsafe ReferenceClock ToReferenceClock()
+		{
+			IReferenceClock* pReferenceClock = (IReferenceClock*)QueryInterface(typeof(IReferenceClock));
+			if( pReferenceClock == null )
+				return null;
+
+			ReferenceClock referenceClock = new InternalReferenceClock(pReferenceClock);
+			pReferenceClock->Release();
+			return referenceClock;
+		}
 	}
 }

@@ -193,5 +193,166 @@ namespace Garleza.Utilities
 				}while (m_pMediaControl.GetState(100) == tGraphState.graphIntermediate); 									
 			}
 		}
+
+		/// <summary>
+		/// Constructor: creates the filter graph and gets its media interfaces.
+		/// </summary>
+		public unsafe Graph()
+		{
+			Guid CLSID_FilterGraph = new Guid("e436ebb3-524f-11ce-9f53-0020af0ba770");
+			Guid iid = typeof(IGraphBuilder).GUID;
+			IGraphBuilder* pGraph;
+			IMediaSeeking* pMediaSeeking;
+			IMediaControl* pMediaControl;
+			IMediaEventEx* pMediaEvent;
+
+			bDisposed = false;
+			int hr = Ole32.CoCreateInstance(ref CLSID_FilterGraph, null, 1, ref iid, (void**)&pGraph);
+			if( hr < 0 )
+				throw new ApplicationException( string.Format( 
+					"ERROR: Graph cannot be constructed.\n Error code is 0x{0:X}", hr ) );
+			m_pGraph = pGraph;
+
+			// A missing interface leaves its helper null.
+			iid = typeof(IMediaSeeking).GUID;
+			if( m_pGraph->QueryInterface(ref iid, (void**)&pMediaSeeking) >= 0 )
+			{
+				m_pMediaSeeking = new MediaSeeking(pMediaSeeking);
+				pMediaSeeking->Release();
+			}
+
+			iid = typeof(IMediaControl).GUID;
+			if( m_pGraph->QueryInterface(ref iid, (void**)&pMediaControl) >= 0 )
+			{
+				m_pMediaControl = new MediaControl(pMediaControl);
+				pMediaControl->Release();
+			}
+
+			iid = typeof(IMediaEventEx).GUID;
+			if( m_pGraph->QueryInterface(ref iid, (void**)&pMediaEvent) >= 0 )
+			{
+				m_pMediaEvent = new MediaEvent(pMediaEvent);
+				pMediaEvent->Release();
+			}
+		}
+
+		/// <summary>
+		/// Releases the media interfaces helpers and the filter graph.
+		/// </summary>
+		public virtual unsafe void Dispose()
+		{
+			if(!bDisposed)
+			{
+				if(m_pMediaSeeking != null)
+				{
+					m_pMediaSeeking.Dispose();
+					m_pMediaSeeking = null;
+				}
+				if(m_pMediaControl != null)
+				{
+					m_pMediaControl.Dispose();
+					m_pMediaControl = null;
+				}
+				if(m_pMediaEvent != null)
+				{
+					m_pMediaEvent.Dispose();
+					m_pMediaEvent = null;
+				}
+				if(m_pGraph != null)
+				{
+					m_pGraph->Release();
+					m_pGraph = null;
+				}
+				bDisposed = true;
+			}
+		}
+
+		/// <summary>
+		/// Adds a filter to the graph.
+		/// </summary>
+		/// <param name="filter">Filter to add</param>
+		/// <param name="name">Name of the filter in the graph</param>
+		public unsafe void AddFilter(Filter filter, string name)
+		{
+			int hr = m_pGraph->AddFilter(filter, name);
+			if(hr < 0)
+			{
+				throw 
+					new ApplicationException( string.Format("ERROR: Graph::AddFilter failure.\n Error code is 0x{0:X}", hr ));
+			}
+		}
+
+		/// <summary>
+		/// Connects the first unconnected output pin of the source that accepts
+		/// an unconnected input pin of the destination.
+		/// </summary>
+		/// <param name="source">Filter or pin to connect from</param>
+		/// <param name="destination">Filter or pin to connect to</param>
+		public unsafe void Connect(IConnectable source, IConnectable destination)
+		{
+			ArrayList outputPinList = source.GetOutputPinList();
+			ArrayList inputPinList = destination.GetInputPinList();
+			// E_FAIL is reported when no pair of unconnected pins could be tried.
+			int hr = unchecked((int)0x80004005);
+
+			for(int i=0; i<outputPinList.Count; i++)
+			{
+				Pin outputPin = outputPinList[i] as Pin;
+				if(outputPin.IsConnected)
+					continue;
+
+				for(int j=0; j<inputPinList.Count; j++)
+				{
+					Pin inputPin = inputPinList[j] as Pin;
+					if(!inputPin.IsConnected)
+					{
+						hr = m_pGraph->Connect(outputPin, inputPin);
+						if(hr >= 0)
+							return;
+					}
+				}
+			}
+
+			throw 
+				new ApplicationException( string.Format("ERROR: Graph::Connect failure.\n Error code is 0x{0:X}", hr ));
+		}
+
+		/// <summary>
+		/// Fills the list with a Filter object for each filter in the graph.
+		/// </summary>
+		/// <param name="filterList">List to fill; the caller disposes its filters</param>
+		public unsafe void GetFilterList(ArrayList filterList)
+		{
+			IEnumFilters* pEnumFilters;
+			IBaseFilter* pBaseFilter;
+
+			int hr = m_pGraph->EnumFilters(&pEnumFilters);
+			if(hr < 0)
+			{
+				throw 
+					new ApplicationException( string.Format("ERROR: Graph::GetFilterList failure.\n Error code is 0x{0:X}", hr ));
+			}
+
+			while(pEnumFilters->Next(1, &pBaseFilter, null) == 0)
+			{
+				filterList.Add( new Filter(pBaseFilter) );
+				pBaseFilter->Release();
+			}
+			pEnumFilters->Release();
+		}
+
+		/// <summary>
+		/// Removes a filter from the graph.
+		/// </summary>
+		/// <param name="filter">Filter to remove</param>
+		public unsafe void RemoveFilter(Filter filter)
+		{
+			int hr = m_pGraph->RemoveFilter(filter);
+			if(hr < 0)
+			{
+				throw 
+					new ApplicationException( string.Format("ERROR: Graph::RemoveFilter failure.\n Error code is 0x{0:X}", hr ));
+			}
+		}
 	}
 }

@@ -31,5 +31,32 @@ namespace Garleza.Utilities
 			// Returns the native pointer without adding a reference.
 			return mediaEvent.m_pMediaEvent;
 		}
+
+		/// <summary>
+		/// Constructor: wraps a native IMediaEventEx* and adds a reference to it.
+		/// </summary>
+		/// <param name="pMediaEvent">Native interface</param>
+		public unsafe MediaEvent(IMediaEventEx* pMediaEvent)
+		{
+			bDisposed = false;
+			m_pMediaEvent = pMediaEvent;
+			m_pMediaEvent->AddRef();
+		}
+
+		/// <summary>
+		/// Allows clean up resources.
+		/// </summary>
+		public unsafe void Dispose()
+		{
+			if(!bDisposed)
+			{
+				if(m_pMediaEvent != null)
+				{
+					m_pMediaEvent->Release();
+					m_pMediaEvent = null;
+				}
+				bDisposed = true;
+			}
+		}
 	}
 }

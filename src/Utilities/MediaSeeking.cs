@@ -59,5 +59,32 @@ namespace Garleza.Utilities
 		{
 			return mediaSeeking.m_pMediaSeeking;
 		}
+
+		/// <summary>
+		/// Constructor: wraps a native IMediaSeeking* and adds a reference to it.
+		/// </summary>
+		/// <param name="pMediaSeeking">Native interface</param>
+		public unsafe MediaSeeking(IMediaSeeking* pMediaSeeking)
+		{
+			bDisposed = false;
+			m_pMediaSeeking = pMediaSeeking;
+			m_pMediaSeeking->AddRef();
+		}
+
+		/// <summary>
+		/// Allows clean up resources.
+		/// </summary>
+		public unsafe void Dispose()
+		{
+			if(!bDisposed)
+			{
+				if(m_pMediaSeeking != null)
+				{
+					m_pMediaSeeking->Release();
+					m_pMediaSeeking = null;
+				}
+				bDisposed = true;
+			}
+		}
 	}
 }

@@ -202,5 +202,50 @@ namespace Garleza.Utilities
 			get {  return (m_pMediaType->fixedSizeSamples != 0);  }
 			set { m_pMediaType->fixedSizeSamples = value? 1 : 0; }
 		}
+
+		/// <summary>
+		/// Allocates a zeroed native structure from the task allocator.
+		/// </summary>
+		unsafe private void InternalInitMediaType()
+		{
+			m_pMediaType = (_AMMediaType*)Ole32.CoTaskMemAlloc( sizeof(_AMMediaType) );
+			*m_pMediaType = new _AMMediaType();
+		}
+
+		/// <summary>
+		/// Copies the structure, and its format block into new task memory,
+		/// so this object owns its own format block.
+		/// </summary>
+		/// <returns>
+		/// HRESULT, E_POINTER for a null source.
+		/// </returns>
+		unsafe private int InternalCopyMediaType( _AMMediaType* mt )
+		{
+			if( mt == null )
+				return unchecked((int)0x80004003);
+
+			InternalFreeMediaType();
+			*m_pMediaType = *mt;
+			m_pMediaType->formatPtr = null;
+			if( mt->formatSize > 0 )
+			{
+				m_pMediaType->formatPtr = (void*)Ole32.CoTaskMemAlloc( mt->formatSize );
+				Buffer.MemoryCopy( mt->formatPtr, m_pMediaType->formatPtr, mt->formatSize, mt->formatSize );
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Frees the format block; the structure itself stays.
+		/// </summary>
+		unsafe private void InternalFreeMediaType()
+		{
+			if( m_pMediaType->formatPtr != null )
+			{
+				Ole32.CoTaskMemFree( (IntPtr)m_pMediaType->formatPtr );
+				m_pMediaType->formatPtr = null;
+			}
+			m_pMediaType->formatSize = 0;
+		}
 	}
 }

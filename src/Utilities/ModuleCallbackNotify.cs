@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Collections;
+using Garleza.Win32;
 
 namespace Garleza.Utilities
 {
@@ -54,7 +55,7 @@ namespace Garleza.Utilities
 					m_pModuleCallback = null;
 				}
 				
-				Win32.CloseHandle(m_hCallbackEvent);
+				Kernel32.CloseHandle(m_hCallbackEvent);
 
 				// Set last, so any repeated Dispose call after this point does nothing.
 				bDisposed = true;
@@ -80,6 +81,65 @@ namespace Garleza.Utilities
 			{
 				moduleNotify(guids);
 			}
+		}
+
+		/// <summary>
+		/// Constructor: creates the callback event, the native callback that signals
+		/// it, and the worker thread that raises ModuleNotify.
+		/// </summary>
+		public unsafe ModuleCallbackNotify()
+		{
+			bDisposed = false;
+			bStopThreadProc = false;
+			m_hCallbackEvent = Kernel32.CreateEvent(null, false, false, null);
+			m_pModuleCallback = (ModuleCallback*)new ModuleCallbackSink(m_hCallbackEvent).Pointer;
+
+			workerThread = new Thread(new ThreadStart(NotifyThreadProc));
+			workerThread.IsBackground = true;
+			workerThread.Start();
+		}
+
+		/// <summary>
+		/// Waits on the callback event in 20 ms slices, well under the 100 ms that
+		/// Dispose waits, and raises ModuleNotify once for each notification.
+		/// </summary>
+		private unsafe void NotifyThreadProc()
+		{
+			ArrayList guids;
+			while(!bStopThreadProc)
+			{
+				if(Kernel32.WaitForSingleObject(m_hCallbackEvent, 20) != 0)
+					continue;
+
+				ModuleCallback* mc = m_pModuleCallback;
+				while(mc != null && (guids = Sink(mc).Dequeue()) != null)
+				{
+					raise_ModuleNotify(guids);
+				}
+			}
+		}
+
+		private static unsafe ModuleCallbackSink Sink(ModuleCallback* mc)
+		{
+			return (ModuleCallbackSink)ComObject.FromPointer(mc);
+		}
+
+		/// <summary>
+		/// Native callback's destructor: it stops signalling the event, and what it
+		/// still holds is dropped.
+		/// </summary>
+		private static unsafe void ModuleCallback_ModuleCallback(ModuleCallback* mc)
+		{
+			Sink(mc).Detach();
+		}
+
+		/// <summary>
+		/// Releases this object's reference to the native callback; it is freed
+		/// once no module holds it.
+		/// </summary>
+		private static unsafe void delete(ModuleCallback* mc)
+		{
+			Sink(mc).Release();
 		}
 	}
 }

@@ -190,6 +190,111 @@ namespace Garleza.Utilities
 			// rely on them after this call.
 			return false;
 		}
+
+		private Guid m_ParamID;
+
+		/// <summary>
+		/// Constructor: wraps a native parameter configuration and adds a reference to it.
+		/// </summary>
+		/// <param name="pParamConfig">Native parameter configuration</param>
+		public unsafe InternalParamConfig( IParamConfig* pParamConfig )
+		{
+			m_pParamConfig = pParamConfig;
+			m_pParamConfig->AddRef();
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool SetValue( Object value, [MarshalAs(UnmanagedType.U1)]bool commit )
+		{
+			return m_pParamConfig->SetValue( value, commit ) >= 0;
+		}
+
+		public override unsafe Object GetValue( [MarshalAs(UnmanagedType.U1)]bool commited )
+		{
+			Object value;
+			int hr = m_pParamConfig->GetValue( out value, commited );
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ParamConfig::GetValue failure.\n Error code is 0x{0:X}", hr ));
+			return value;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool SetVisible( [MarshalAs(UnmanagedType.U1)]bool visible )
+		{
+			return m_pParamConfig->SetVisible( visible ) >= 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool IsVisible()
+		{
+			bool visible;
+			return m_pParamConfig->GetVisible( &visible ) >= 0 && visible;
+		}
+
+		/// <summary>
+		/// Gets the GUID of the parameter into a field of this object.
+		/// </summary>
+		public override unsafe ref Guid GetParamID()
+		{
+			Guid paramID;
+			int hr = m_pParamConfig->GetParamID( &paramID );
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ParamConfig::GetParamID failure.\n Error code is 0x{0:X}", hr ));
+			m_ParamID = paramID;
+			return ref m_ParamID;
+		}
+
+		public override unsafe string GetName()
+		{
+			string name;
+			int hr = m_pParamConfig->GetName( out name );
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ParamConfig::GetName failure.\n Error code is 0x{0:X}", hr ));
+			return name;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool IsReadOnly()
+		{
+			bool readOnly;
+			return m_pParamConfig->GetReadOnly( &readOnly ) >= 0 && readOnly;
+		}
+
+		public override unsafe Object GetDefValue()
+		{
+			Object value;
+			int hr = m_pParamConfig->GetDefValue( out value );
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ParamConfig::GetDefValue failure.\n Error code is 0x{0:X}", hr ));
+			return value;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool EnumValidValues( ref int validValuesAmount, ArrayList validValues, ArrayList valueNames )
+		{
+			int amount;
+			int hr = m_pParamConfig->EnumValidValues( &amount, validValues, valueNames );
+			validValuesAmount = amount;
+			return hr >= 0;
+		}
+
+		public override unsafe string ValueToMeaning( Object value )
+		{
+			string meaning;
+			int hr = m_pParamConfig->ValueToMeaning( value, out meaning );
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ParamConfig::ValueToMeaning failure.\n Error code is 0x{0:X}", hr ));
+			return meaning;
+		}
+
+		public override unsafe Object MeaningToValue( string meaning )
+		{
+			Object value;
+			int hr = m_pParamConfig->MeaningToValue( meaning, out value );
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ParamConfig::MeaningToValue failure.\n Error code is 0x{0:X}", hr ));
+			return value;
+		}
 	}
 
 	/// <summary>
@@ -206,6 +311,140 @@ namespace Garleza.Utilities
 			// Returns the raw pointer as is; it stays valid only while this wrapper has not
 			// released it.
 			return imc.m_pModuleConfig;
+		}
+
+		/// <summary>
+		/// Constructor: wraps a native module configuration and adds a reference to it.
+		/// </summary>
+		/// <param name="pModuleConfig">Native module configuration</param>
+		public unsafe InternalModuleConfig( IModuleConfig* pModuleConfig )
+		{
+			bDisposed = false;
+			m_pModuleConfig = pModuleConfig;
+			m_pModuleConfig->AddRef();
+		}
+
+		public override unsafe void Dispose()
+		{
+			if(!bDisposed)
+			{
+				if(m_pModuleConfig != null)
+				{
+					m_pModuleConfig->Release();
+					m_pModuleConfig = null;
+				}
+				bDisposed = true;
+			}
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool SetParamValue( ref Guid paramID, Object value )
+		{
+			return m_pModuleConfig->SetValue( ref paramID, value ) >= 0;
+		}
+
+		/// <summary>
+		/// Gets the pending value, or the value passed in if the module refuses.
+		/// </summary>
+		public override unsafe Object ParamValue( ref Guid paramID, Object value )
+		{
+			Object pendingValue;
+			if( m_pModuleConfig->GetValue( ref paramID, out pendingValue ) < 0 )
+				return value;
+			return pendingValue;
+		}
+
+		/// <summary>
+		/// Gets the committed value, or the value passed in if the module refuses.
+		/// </summary>
+		public override unsafe Object GetParamValue( ref Guid paramID, Object inValue )
+		{
+			IParamConfig* pParamConfig;
+			Object value;
+
+			if( m_pModuleConfig->GetParamConfig( ref paramID, &pParamConfig ) < 0 )
+				return inValue;
+			int hr = pParamConfig->GetValue( out value, true );
+			pParamConfig->Release();
+			return hr < 0 ? inValue : value;
+		}
+
+		public override unsafe ParamConfig GetParamConfig( ref Guid paramID )
+		{
+			IParamConfig* pParamConfig;
+
+			if( m_pModuleConfig->GetParamConfig( ref paramID, &pParamConfig ) < 0 )
+				return null;
+			ParamConfig paramConfig = new InternalParamConfig( pParamConfig );
+			pParamConfig->Release();
+			return paramConfig;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool IsParamSupported( ref Guid paramID )
+		{
+			return m_pModuleConfig->IsSupported( ref paramID ) == 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool SetDefState()
+		{
+			return m_pModuleConfig->SetDefState() >= 0;
+		}
+
+		/// <summary>
+		/// Gets the GUIDs of the module's parameters.
+		/// </summary>
+		public override unsafe ArrayList EnumParams()
+		{
+			int numParams;
+			int hr = m_pModuleConfig->EnumParams( &numParams, null );
+			Guid[] paramIDs = new Guid[ hr < 0 ? 0 : numParams ];
+
+			fixed( Guid* pParamIDs = paramIDs )
+			{
+				if( hr >= 0 )
+					hr = m_pModuleConfig->EnumParams( &numParams, pParamIDs );
+			}
+			if( hr < 0 )
+				throw new ApplicationException( string.Format("ERROR: ModuleConfig::EnumParams failure.\n Error code is 0x{0:X}", hr ));
+			return new ArrayList( paramIDs );
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool CommitChanges()
+		{
+			return m_pModuleConfig->CommitChanges() >= 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool DeclineChanges()
+		{
+			return m_pModuleConfig->DeclineChanges() >= 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool RegisterForNotifies( ModuleCallbackNotify pModuleCallback )
+		{
+			return m_pModuleConfig->RegisterForNotifies( (IModuleCallback*)(void*)pModuleCallback ) >= 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool UnRegisterFromNotifies( ModuleCallbackNotify pModuleCallback )
+		{
+			return m_pModuleConfig->UnregisterFromNotifies( (IModuleCallback*)(void*)pModuleCallback ) >= 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool SaveToRegistry( Microsoft.Win32.RegistryKey keyRoot, string keyName, [MarshalAs(UnmanagedType.U1)]bool preferReadable )
+		{
+			return m_pModuleConfig->SaveToRegistry( keyRoot, keyName, preferReadable ) >= 0;
+		}
+
+		[return: MarshalAs( UnmanagedType.U1 )]
+		public override unsafe bool LoadFromRegistry( Microsoft.Win32.RegistryKey keyRoot, string keyName, [MarshalAs(UnmanagedType.U1)]bool preferReadable )
+		{
+			return m_pModuleConfig->LoadFromRegistry( keyRoot, keyName, preferReadable ) >= 0;
 		}
 	}
 }

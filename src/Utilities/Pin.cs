@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace Garleza.Utilities
 {
@@ -43,6 +44,84 @@ namespace Garleza.Utilities
 				IntPtr iunk = new IntPtr((void*)m_pPin);
 				return iunk;
 			}
+		}
+
+		/// <summary>
+		/// Constructor: wraps a native pin and adds a reference to it.
+		/// </summary>
+		/// <param name="pPin">Native pin</param>
+		public unsafe Pin(IPin* pPin)
+		{
+			bDisposed = false;
+			m_pPin = pPin;
+			m_pPin->AddRef();
+		}
+
+		/// <summary>
+		/// Allows clean up resources.
+		/// </summary>
+		public virtual unsafe void Dispose()
+		{
+			if(!bDisposed)
+			{
+				if(m_pPin != null)
+				{
+					m_pPin->Release();
+					m_pPin = null;
+				}
+				bDisposed = true;
+			}
+		}
+
+		/// <summary>
+		/// Gets the pin's direction.
+		/// </summary>
+		/// <returns>
+		/// <b>tPinDirection</b>, Undefined on failure.
+		/// </returns>
+		public unsafe tPinDirection GetDirection()
+		{
+			int direction;
+			if( m_pPin->QueryDirection(&direction) < 0 )
+				return tPinDirection.Undefined;
+			return (tPinDirection)direction;
+		}
+
+		/// <summary>
+		/// Checks whether the pin is connected to another pin.
+		/// </summary>
+		public unsafe bool IsConnected
+		{
+			get
+			{
+				IPin* pConnectedPin;
+				if( m_pPin->ConnectedTo(&pConnectedPin) < 0 )
+					return false;
+				pConnectedPin->Release();
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Gets a list holding this pin if it is an input pin, else an empty list.
+		/// </summary>
+		public override ArrayList GetInputPinList()
+		{
+			ArrayList inputPinList = new ArrayList();
+			if( GetDirection() == tPinDirection.InputPin )
+				inputPinList.Add( this );
+			return inputPinList;
+		}
+
+		/// <summary>
+		/// Gets a list holding this pin if it is an output pin, else an empty list.
+		/// </summary>
+		public override ArrayList GetOutputPinList()
+		{
+			ArrayList outputPinList = new ArrayList();
+			if( GetDirection() == tPinDirection.OutputPin )
+				outputPinList.Add( this );
+			return outputPinList;
 		}
 	}
 }
