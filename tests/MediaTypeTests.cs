@@ -50,6 +50,8 @@ public unsafe class MediaTypeTests
 		Assert.Equal(16u, ((tagVIDEOINFOHEADER2*)copy.FormatBuffer)->dwPictAspectRatioX);
 		Assert.Equal(FORMAT_VideoInfo2, copy.FormatType);
 		copy.Dispose();
+
+		Assert.Throws<ApplicationException>(() => new MediaType((_AMMediaType*)null));
 	}
 
 	[Fact]

@@ -130,7 +130,13 @@ public class ModuleConfigTests : IDisposable
 		Assert.Single(notified);
 
 		Thread worker = (Thread)typeof(ModuleCallbackNotify).GetField("workerThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(notify);
+		Assert.True(config.RegisterForNotifies(notify));
 		notify.Dispose();
 		Assert.False(worker.IsAlive);
+
+		// The module still holds the disposed callback, which drops what it is told.
+		config.SetParamValue(ref bitrate, 2000000);
+		Assert.True(config.CommitChanges());
+		Assert.Single(notified);
 	}
 }
