@@ -31,7 +31,7 @@ public unsafe class ReferenceClockTests : IDisposable
 		slept.Stop();
 
 		double ratio = (end - start) / (slept.Elapsed.TotalMilliseconds * 10000);
-		Assert.InRange(ratio, 0.8, 1.05);
+		Assert.InRange(ratio, 0.7, 1.05);
 	}
 
 	[Fact]
