@@ -14,11 +14,8 @@ public static class HResult
 {
 	public const int S_OK = 0;
 	public const int S_FALSE = 1;
-	public const int E_NOTIMPL = unchecked((int)0x80004001);
 	public const int E_NOINTERFACE = unchecked((int)0x80004002);
 	public const int E_POINTER = unchecked((int)0x80004003);
-	public const int E_FAIL = unchecked((int)0x80004005);
-	public const int E_OUTOFMEMORY = unchecked((int)0x8007000E);
 	public const int E_INVALIDARG = unchecked((int)0x80070057);
 	public const int REGDB_E_CLASSNOTREG = unchecked((int)0x80040154);
 	public const int VFW_E_NOT_CONNECTED = unchecked((int)0x80040209);

@@ -98,11 +98,12 @@ public unsafe class SampleEncoder : SampleFilter, IModuleConfig.Methods
 			parameter.Committed = parameter.Pending;
 		}
 		Guid[] paramIDs = changed.ToArray();
+		if(paramIDs.Length == 0)
+			return HResult.S_OK;
 		fixed(Guid* pParamIDs = paramIDs)
 		{
 			foreach(IntPtr callback in callbacks.ToArray())
-				if(paramIDs.Length > 0)
-					((IModuleCallback*)callback)->OnModuleNotify(paramIDs.Length, pParamIDs);
+				((IModuleCallback*)callback)->OnModuleNotify(paramIDs.Length, pParamIDs);
 		}
 		return HResult.S_OK;
 	}

@@ -399,16 +399,17 @@ namespace Garleza.Utilities
 		{
 			int numParams;
 			int hr = m_pModuleConfig->EnumParams( &numParams, null );
-			Guid[] paramIDs = new Guid[ hr < 0 ? 0 : numParams ];
-
-			fixed( Guid* pParamIDs = paramIDs )
+			if( hr >= 0 )
 			{
-				if( hr >= 0 )
+				Guid[] paramIDs = new Guid[ numParams ];
+				fixed( Guid* pParamIDs = paramIDs )
+				{
 					hr = m_pModuleConfig->EnumParams( &numParams, pParamIDs );
+				}
+				if( hr >= 0 )
+					return new ArrayList( paramIDs );
 			}
-			if( hr < 0 )
-				throw new ApplicationException( string.Format("ERROR: ModuleConfig::EnumParams failure.\n Error code is 0x{0:X}", hr ));
-			return new ArrayList( paramIDs );
+			throw new ApplicationException( string.Format("ERROR: ModuleConfig::EnumParams failure.\n Error code is 0x{0:X}", hr ));
 		}
 
 		[return: MarshalAs( UnmanagedType.U1 )]
