@@ -85,6 +85,8 @@ public unsafe class GraphTests
 		using(Graph graph = new Graph())
 		using(Filter source = Native.CreateFilter(SampleFilters.CLSID_Source))
 		using(Filter audioRenderer = Native.CreateFilter(SampleFilters.CLSID_AudioRenderer))
+		using(Filter encoder = Native.CreateFilter(SampleFilters.CLSID_Encoder))
+		using(Filter videoRenderer = Native.CreateFilter(SampleFilters.CLSID_VideoRenderer))
 		{
 			Assert.Empty(source.GetInputPinList());
 			Assert.Single(audioRenderer.GetInputPinList());
@@ -102,6 +104,16 @@ public unsafe class GraphTests
 			graph.Connect(audioPin, audioRenderer);
 			Assert.True(audioPin.IsConnected);
 			Assert.False(((Pin)outputs[0]).IsConnected);
+
+			// A pin taken from an earlier list still works after the filter's next list call.
+			Pin encoderInput = (Pin)encoder.GetInputPinList()[0];
+			Pin encoderOutput = (Pin)encoder.GetOutputPinList()[0];
+			graph.AddFilter(encoder, "Encoder");
+			graph.AddFilter(videoRenderer, "Video Renderer");
+			graph.Connect(source, encoderInput);
+			graph.Connect(encoderOutput, videoRenderer);
+			Assert.True(encoderInput.IsConnected);
+			Assert.Same(encoderInput, encoder.GetInputPinList()[0]);
 		}
 	}
 

@@ -151,7 +151,7 @@ namespace Garleza.Utilities
 		{
 			if(!bDisposed)
 			{
-				DisposePins();
+				DisposePins(new ArrayList());
 				if(m_pBaseFilter != null)
 				{
 					m_pBaseFilter->Release();
@@ -162,8 +162,9 @@ namespace Garleza.Utilities
 		}
 
 		/// <summary>
-		/// Rebuilds the pin list from the filter's pins; the pins of the
-		/// earlier list are disposed.
+		/// Rebuilds the pin list from the filter's pins; a pin already wrapped
+		/// keeps its Pin object, and only the Pins of pins the filter no longer
+		/// has are disposed.
 		/// </summary>
 		/// <returns>
 		/// HRESULT of the pins enumeration.
@@ -180,21 +181,31 @@ namespace Garleza.Utilities
 
 			while(pEnumPins->Next(1, &pPin, null) == 0)
 			{
-				pinList.Add( new Pin(pPin) );
+				Pin pin = null;
+				for(int i=0; i<m_pPinList.Count; i++)
+				{
+					if( (m_pPinList[i] as Pin).GetIUnknown == new IntPtr(pPin) )
+						pin = m_pPinList[i] as Pin;
+				}
+				pinList.Add( pin != null ? pin : new Pin(pPin) );
 				pPin->Release();
 			}
 			pEnumPins->Release();
 
-			DisposePins();
+			DisposePins(pinList);
 			m_pPinList = pinList;
 			return hr;
 		}
 
-		private void DisposePins()
+		/// <summary>
+		/// Disposes the Pins of the current list that the kept list does not hold.
+		/// </summary>
+		private void DisposePins(ArrayList keptPinList)
 		{
 			for(int i=0; i<m_pPinList.Count; i++)
 			{
-				(m_pPinList[i] as Pin).Dispose();
+				if( !keptPinList.Contains(m_pPinList[i]) )
+					(m_pPinList[i] as Pin).Dispose();
 			}
 		}
 
