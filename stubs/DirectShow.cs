@@ -197,8 +197,8 @@ public struct tWAVEFORMATEX
 
 public struct tagBITMAPINFOHEADER
 {
-	public int biXPelsPerMeter;
-	public int biYPelsPerMeter;
+	public int biWidth;
+	public int biHeight;
 }
 
 public struct tagVIDEOINFOHEADER

@@ -7,6 +7,7 @@ public unsafe class MediaTypeTests
 {
 	static readonly Guid FORMAT_VideoInfo = new Guid("05589f80-c356-11ce-bf01-00aa0055595a");
 	static readonly Guid FORMAT_VideoInfo2 = new Guid("f72a76a0-eb0a-11d0-ace4-0000c0cc16ba");
+	static readonly Guid FORMAT_MPEGVideo = new Guid("05589f82-c356-11ce-bf01-00aa0055595a");
 	static readonly Guid FORMAT_WaveFormatEx = new Guid("05589f81-c356-11ce-bf01-00aa0055595a");
 
 	/// <summary>
@@ -61,10 +62,15 @@ public unsafe class MediaTypeTests
 			Assert.Equal(1.78, VideoStreamInfo.CreateVideoStreamInfo(mt).AspectRatio);
 
 		tagVIDEOINFOHEADER header = new tagVIDEOINFOHEADER();
-		header.bmiHeader.biXPelsPerMeter = 4000;
-		header.bmiHeader.biYPelsPerMeter = 3000;
+		header.bmiHeader.biWidth = 640;
+		header.bmiHeader.biHeight = -480;
 		using(MediaType mt = Make(SampleFilters.MEDIATYPE_Video, FORMAT_VideoInfo, header))
 			Assert.Equal(1.33, VideoStreamInfo.CreateVideoStreamInfo(mt).AspectRatio);
+
+		header.bmiHeader.biWidth = 720;
+		header.bmiHeader.biHeight = 576;
+		using(MediaType mt = Make(SampleFilters.MEDIATYPE_Video, FORMAT_MPEGVideo, header))
+			Assert.Equal(1.25, VideoStreamInfo.CreateVideoStreamInfo(mt).AspectRatio);
 
 		using(MediaType mt = Make(SampleFilters.MEDIATYPE_Video, FORMAT_VideoInfo2, new tagVIDEOINFOHEADER2 { dwPictAspectRatioX = 16 }))
 			Assert.Equal(0, VideoStreamInfo.CreateVideoStreamInfo(mt).AspectRatio);

@@ -107,6 +107,7 @@ namespace Garleza.Utilities
 				IntPtr guid_ptr = Marshal.StringToCoTaskMemUni( value.ToString("B"));
 				// Writes to the start of the structure, which is where majortype lies.
 				MediaTypes.CLSIDFromString( (char*)guid_ptr.ToPointer(), (_GUID*)m_pMediaType);
+				Marshal.FreeCoTaskMem(guid_ptr);
 			}
 		}
 
@@ -125,6 +126,7 @@ namespace Garleza.Utilities
 			{
 				IntPtr guid_ptr = Marshal.StringToCoTaskMemUni( value.ToString("B") );
 				MediaTypes.CLSIDFromString((char*)guid_ptr.ToPointer(), &m_pMediaType->subtype);
+				Marshal.FreeCoTaskMem(guid_ptr);
 			}
 		}
 
@@ -143,6 +145,7 @@ namespace Garleza.Utilities
 			{
 				IntPtr guid_ptr = Marshal.StringToCoTaskMemUni( value.ToString("B"));
 				MediaTypes.CLSIDFromString((char*)guid_ptr.ToPointer(), &m_pMediaType->formattype);
+				Marshal.FreeCoTaskMem(guid_ptr);
 			}
 		}
 

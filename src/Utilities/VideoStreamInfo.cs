@@ -79,10 +79,10 @@ namespace Garleza.Utilities
 					tagVIDEOINFOHEADER *videoInfoHeader;
 
 					videoInfoHeader = (tagVIDEOINFOHEADER*)mediaTypePtr->formatPtr;
-					// For VIDEOINFOHEADER formats the ratio is taken from the pixels-per-meter
-					// fields, for example 4000/3000 gives 1.33.
-					long aspectY = videoInfoHeader->bmiHeader.biYPelsPerMeter;
-					long aspectX = videoInfoHeader->bmiHeader.biXPelsPerMeter;
+					// For VIDEOINFOHEADER formats the ratio is taken from the picture width and
+					// height, for example 640x480 gives 1.33; a top-down image has a negative height.
+					long aspectY = Math.Abs((long)videoInfoHeader->bmiHeader.biHeight);
+					long aspectX = videoInfoHeader->bmiHeader.biWidth;
 		            
 					// A zero component would divide by zero or give 0, so that case falls through
 					// to return 0.
@@ -112,8 +112,8 @@ namespace Garleza.Utilities
 					tagVIDEOINFOHEADER *videoInfoHeader;
 					        
 					videoInfoHeader = (tagVIDEOINFOHEADER*)mediaTypePtr->formatPtr;
-					long aspectY = videoInfoHeader->bmiHeader.biYPelsPerMeter;
-					long aspectX = videoInfoHeader->bmiHeader.biXPelsPerMeter;
+					long aspectY = Math.Abs((long)videoInfoHeader->bmiHeader.biHeight);
+					long aspectX = videoInfoHeader->bmiHeader.biWidth;
 					if(aspectX != 0 && aspectY != 0)
 					{
 						double aspect = (double)aspectX/aspectY;
