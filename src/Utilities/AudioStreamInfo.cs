@@ -18,9 +18,8 @@ namespace Garleza.Utilities
 		{
 			// Only audio major types get an AudioStreamInfo; every other type yields null.
 			Guid MEDIATYPE_Audio = new Guid("73647561-0000-0010-8000-00AA00389B71");
-			Guid guid = mt.MajorType;
 
-			if( guid.Equals(MEDIATYPE_Audio) )
+			if( mt.MajorType.Equals(MEDIATYPE_Audio) )
 			{
 				return new AudioStreamInfo(mt);
 			}

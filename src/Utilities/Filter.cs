@@ -127,8 +127,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{ 
-				IntPtr iunk = new IntPtr((void*)m_pBaseFilter);
-				return iunk;
+				return new IntPtr(m_pBaseFilter);
 			}
 		}
 

@@ -125,8 +125,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{ 
-				IntPtr iunk = new IntPtr((void*)m_pGraph);
-				return iunk;
+				return new IntPtr(m_pGraph);
 			}
 		}
 

@@ -94,11 +94,9 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				_AMMediaType* mt = m_pMediaType;
 				// Reads the GUID directly from the native structure; the struct must still be
 				// allocated, so do not call this after Dispose.
-				Guid guid = *(Guid*)&mt->majortype; 
-				return guid;
+				return *(Guid*)&m_pMediaType->majortype;
 			}
 			set
 			{
@@ -118,9 +116,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				_AMMediaType* mt = m_pMediaType;
-				Guid guid = *(Guid*)&mt->subtype; 
-				return guid;
+				return *(Guid*)&m_pMediaType->subtype;
 			}
 			set
 			{
@@ -137,9 +133,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				_AMMediaType* mt = m_pMediaType;
-				Guid guid = *(Guid*)&mt->formattype; 
-				return guid;
+				return *(Guid*)&m_pMediaType->formattype;
 			}
 			set
 			{
@@ -157,8 +151,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				IntPtr ptr = new IntPtr(m_pMediaType->formatPtr);
-				return ptr;
+				return new IntPtr(m_pMediaType->formatPtr);
 			}
 		}
 

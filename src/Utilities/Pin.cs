@@ -41,8 +41,7 @@ namespace Garleza.Utilities
 			get
 			{ 
 				// Gives the same address as the IPin pointer, used where an IUnknown is expected.
-				IntPtr iunk = new IntPtr((void*)m_pPin);
-				return iunk;
+				return new IntPtr(m_pPin);
 			}
 		}
 

@@ -28,9 +28,8 @@ namespace Garleza.Utilities
 		{
 			// Non-video major types return null rather than throwing.
 			Guid MEDIATYPE_Video = new Guid("73646976-0000-0010-8000-00AA00389B71");
-			Guid guid = mt.MajorType;
 
-			if( guid.Equals(MEDIATYPE_Video) )
+			if( mt.MajorType.Equals(MEDIATYPE_Video) )
 			{
 				return new VideoStreamInfo(mt);
 			}
@@ -89,7 +88,7 @@ namespace Garleza.Utilities
 					if(aspectX != 0 && aspectY != 0)
 					{
 						double aspect = (double)aspectX/aspectY;
-						return Math.Round((double)aspect, 2);
+						return Math.Round(aspect, 2);
 					}
 				}
 				else if( formatType.Equals(FORMAT_VideoInfo2) )
@@ -104,7 +103,7 @@ namespace Garleza.Utilities
 					if(aspectX != 0 && aspectY != 0)
 					{
 						double aspect = (double)aspectX/aspectY;
-						return Math.Round((double)aspect, 2);
+						return Math.Round(aspect, 2);
 					}
 				}
 				else if( formatType.Equals(FORMAT_MPEGVideo) )
@@ -117,7 +116,7 @@ namespace Garleza.Utilities
 					if(aspectX != 0 && aspectY != 0)
 					{
 						double aspect = (double)aspectX/aspectY;
-						return Math.Round((double)aspect, 2);
+						return Math.Round(aspect, 2);
 					}
 				}
 				else if( formatType.Equals(FORMAT_MPEG2_VIDEO) )
@@ -130,7 +129,7 @@ namespace Garleza.Utilities
 					if(aspectX != 0 && aspectY != 0)
 					{
 						double aspect = (double)aspectX/aspectY;
-						return Math.Round((double)aspect, 2);
+						return Math.Round(aspect, 2);
 					}
 				}
 	            
