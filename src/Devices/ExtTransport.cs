@@ -261,7 +261,7 @@ namespace Garleza.Devices
         /// Native interface pointer owned by this wrapper; it is released through Cleanup, so do
         /// not keep copies after Dispose.
         /// </summary>
-        protected unsafe IAMExtTransport* m_pExtTransport;
+        private unsafe IAMExtTransport* m_pExtTransport;
 
         #endregion Members
 

@@ -68,7 +68,7 @@ namespace Garleza.Devices
 
         private bool bDisposed;
 
-        protected unsafe IAMTimecodeDisplay* m_pTimecodeDisplay;
+        private unsafe IAMTimecodeDisplay* m_pTimecodeDisplay;
 
         #endregion Members
 

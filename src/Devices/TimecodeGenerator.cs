@@ -55,7 +55,7 @@ namespace Garleza.Devices
 
         private bool bDisposed;
 
-        protected unsafe IAMTimecodeGenerator* m_pTimecodeGenerator;
+        private unsafe IAMTimecodeGenerator* m_pTimecodeGenerator;
 
         #endregion Members
 

@@ -29,7 +29,7 @@ namespace Garleza.Devices
 
         private bool bDisposed;
 
-        protected unsafe IAMTimecodeReader* m_pTimecodeReader;
+        private unsafe IAMTimecodeReader* m_pTimecodeReader;
 
         #endregion Members
 

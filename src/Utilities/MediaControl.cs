@@ -8,7 +8,7 @@ namespace Garleza.Utilities
 	public sealed class MediaControl : IDisposable
 	{
 		private bool bDisposed;
-		unsafe protected IMediaControl* m_pMediaControl;
+		unsafe private IMediaControl* m_pMediaControl;
 
 		/// <summary>
 		/// Converts to IMediaControl*.

@@ -20,7 +20,7 @@ namespace Garleza.Utilities
 		};
 
 		private bool bDisposed;
-		unsafe protected IMediaEventEx* m_pMediaEvent;
+		unsafe private IMediaEventEx* m_pMediaEvent;
 
 		/// <summary>
 		/// Converts to IMediaEventEx*.

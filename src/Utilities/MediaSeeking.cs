@@ -49,7 +49,7 @@ namespace Garleza.Utilities
 		#endregion
 			
 		private bool bDisposed;
-		unsafe protected IMediaSeeking* m_pMediaSeeking;
+		unsafe private IMediaSeeking* m_pMediaSeeking;
 
 		/// <summary>
 		/// Converts to IMediaSeeking*.
