@@ -9,10 +9,11 @@ namespace Garleza.Utilities
 	/// Use this to get asynchronously notified about monitored parameters changes.
 	/// </summary>
 	public partial class ModuleCallbackNotify : IDisposable
-	{		///<param name="guids">List of GUIDs of changed parameters</param>	
+	{
 		/// <summary>
 		/// Receives the GUIDs of the parameters reported as changed in one notification.
 		/// </summary>
+		/// <param name="guids">List of GUIDs of changed parameters</param>
 		public delegate void ModuleNotifyEventHandler(ArrayList guids);
 
 		unsafe private ModuleCallback* m_pModuleCallback;
@@ -27,30 +28,26 @@ namespace Garleza.Utilities
 		/// </summary>
 		public virtual unsafe void Dispose()
 		{
-			ModuleCallback* temp;
 			if(!bDisposed)
 			{
 				// stop NotifyThreadProc
-				Thread thread = workerThread;
-				if(thread != null)
+				if(workerThread != null)
 				{
 					// Signals the worker loop to exit; the flag must be set before Join or the
 					// thread has no reason to stop.
 					bStopThreadProc = true;
 					// Waits at most 100 ms, so disposal continues even if the worker has not
 					// finished yet.
-					thread.Join(100);
+					workerThread.Join(100);
 				}
 
-				temp = m_pModuleCallback;
-				if(temp != null)
+				if(m_pModuleCallback != null)
 				{
 					// The native callback is torn down before the event handle is closed below, so
 					// it cannot signal a closed handle.
-					ModuleCallback* mc = temp;
-					ModuleCallback_ModuleCallback(mc);
-					delete(mc);
-					// Cleared so a second pass through this code never deletes the same callback
+					DetachModuleCallback(m_pModuleCallback);
+					ReleaseModuleCallback(m_pModuleCallback);
+					// Cleared so a second pass through this code never releases the same callback
 					// twice.
 					m_pModuleCallback = null;
 				}
@@ -125,10 +122,10 @@ namespace Garleza.Utilities
 		}
 
 		/// <summary>
-		/// Native callback's destructor: it stops signalling the event, and what it
+		/// Detaches the native callback: it stops signalling the event, and what it
 		/// still holds is dropped.
 		/// </summary>
-		private static unsafe void ModuleCallback_ModuleCallback(ModuleCallback* mc)
+		private static unsafe void DetachModuleCallback(ModuleCallback* mc)
 		{
 			Sink(mc).Detach();
 		}
@@ -137,7 +134,7 @@ namespace Garleza.Utilities
 		/// Releases this object's reference to the native callback; it is freed
 		/// once no module holds it.
 		/// </summary>
-		private static unsafe void delete(ModuleCallback* mc)
+		private static unsafe void ReleaseModuleCallback(ModuleCallback* mc)
 		{
 			Sink(mc).Release();
 		}
