@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Runtime.InteropServices;
 
 namespace Garleza.Utilities
 {
@@ -22,7 +21,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool SetParamValue(
 			ref Guid paramID,
 			Object value
@@ -72,7 +70,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - supported. Otherwise - unsupported.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool IsParamSupported(
 			ref Guid paramID
 		); 
@@ -83,7 +80,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool SetDefState(); 
 
 		/// <summary>
@@ -100,7 +96,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool CommitChanges();
 
 		/// <summary>
@@ -109,7 +104,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool DeclineChanges();
 
 		/// <summary>
@@ -119,7 +113,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool RegisterForNotifies( ModuleCallbackNotify pModuleCallback );
 
 		/// <summary>
@@ -129,7 +122,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool UnRegisterFromNotifies( ModuleCallbackNotify pModuleCallback );
 
 
@@ -142,11 +134,10 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool SaveToRegistry( 
 			Microsoft.Win32.RegistryKey keyRoot,
 			string keyName,
-			[MarshalAs(UnmanagedType.U1)]bool preferReadable
+			bool preferReadable
 		);
 
 
@@ -159,11 +150,10 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool LoadFromRegistry( 
 			Microsoft.Win32.RegistryKey keyRoot,
 			string keyName,
-			 [MarshalAs(UnmanagedType.U1)]bool preferReadable
+			 bool preferReadable
 		);
 	}
 
@@ -183,7 +173,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override bool GetValidRange( Object minValue, Object maxValue, Object delta)
 		{
 			// Always reports failure and never writes to the three arguments, so callers must not
@@ -203,13 +192,12 @@ namespace Garleza.Utilities
 			m_pParamConfig->AddRef();
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
-		public override unsafe bool SetValue( Object value, [MarshalAs(UnmanagedType.U1)]bool commit )
+		public override unsafe bool SetValue( Object value, bool commit )
 		{
 			return m_pParamConfig->SetValue( value, commit ) >= 0;
 		}
 
-		public override unsafe Object GetValue( [MarshalAs(UnmanagedType.U1)]bool commited )
+		public override unsafe Object GetValue( bool commited )
 		{
 			Object value;
 			int hr = m_pParamConfig->GetValue( out value, commited );
@@ -218,13 +206,11 @@ namespace Garleza.Utilities
 			return value;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
-		public override unsafe bool SetVisible( [MarshalAs(UnmanagedType.U1)]bool visible )
+		public override unsafe bool SetVisible( bool visible )
 		{
 			return m_pParamConfig->SetVisible( visible ) >= 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool IsVisible()
 		{
 			bool visible;
@@ -253,7 +239,6 @@ namespace Garleza.Utilities
 			return name;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool IsReadOnly()
 		{
 			bool readOnly;
@@ -269,7 +254,6 @@ namespace Garleza.Utilities
 			return value;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool EnumValidValues( ref int validValuesAmount, ArrayList validValues, ArrayList valueNames )
 		{
 			int amount;
@@ -337,7 +321,6 @@ namespace Garleza.Utilities
 			}
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool SetParamValue( ref Guid paramID, Object value )
 		{
 			return m_pModuleConfig->SetValue( ref paramID, value ) >= 0;
@@ -380,13 +363,11 @@ namespace Garleza.Utilities
 			return paramConfig;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool IsParamSupported( ref Guid paramID )
 		{
 			return m_pModuleConfig->IsSupported( ref paramID ) == 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool SetDefState()
 		{
 			return m_pModuleConfig->SetDefState() >= 0;
@@ -412,38 +393,32 @@ namespace Garleza.Utilities
 			throw new ApplicationException( string.Format("ERROR: ModuleConfig::EnumParams failure.\n Error code is 0x{0:X}", hr ));
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool CommitChanges()
 		{
 			return m_pModuleConfig->CommitChanges() >= 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool DeclineChanges()
 		{
 			return m_pModuleConfig->DeclineChanges() >= 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool RegisterForNotifies( ModuleCallbackNotify pModuleCallback )
 		{
 			return m_pModuleConfig->RegisterForNotifies( (IModuleCallback*)(void*)pModuleCallback ) >= 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public override unsafe bool UnRegisterFromNotifies( ModuleCallbackNotify pModuleCallback )
 		{
 			return m_pModuleConfig->UnregisterFromNotifies( (IModuleCallback*)(void*)pModuleCallback ) >= 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
-		public override unsafe bool SaveToRegistry( Microsoft.Win32.RegistryKey keyRoot, string keyName, [MarshalAs(UnmanagedType.U1)]bool preferReadable )
+		public override unsafe bool SaveToRegistry( Microsoft.Win32.RegistryKey keyRoot, string keyName, bool preferReadable )
 		{
 			return m_pModuleConfig->SaveToRegistry( keyRoot, keyName, preferReadable ) >= 0;
 		}
 
-		[return: MarshalAs( UnmanagedType.U1 )]
-		public override unsafe bool LoadFromRegistry( Microsoft.Win32.RegistryKey keyRoot, string keyName, [MarshalAs(UnmanagedType.U1)]bool preferReadable )
+		public override unsafe bool LoadFromRegistry( Microsoft.Win32.RegistryKey keyRoot, string keyName, bool preferReadable )
 		{
 			return m_pModuleConfig->LoadFromRegistry( keyRoot, keyName, preferReadable ) >= 0;
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Runtime.InteropServices;
 
 namespace Garleza.Utilities
 {
@@ -17,8 +16,7 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
-		public abstract bool SetValue( Object value, [MarshalAs(UnmanagedType.U1)]bool commit );
+		public abstract bool SetValue( Object value, bool commit );
 
 		/// <summary>
 		/// Gets the current parameter's value.
@@ -27,7 +25,7 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// The current parameter's value.
 		/// </returns>
-		public abstract Object GetValue( [MarshalAs(UnmanagedType.U1)]bool commited );
+		public abstract Object GetValue( bool commited );
 
 		/// <summary>
 		/// Sets the visible state of the parameter.
@@ -36,8 +34,7 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
-		public abstract bool SetVisible( [MarshalAs(UnmanagedType.U1)]bool visible );
+		public abstract bool SetVisible( bool visible );
 
 		/// <summary>
 		///  Check if the parameter is visible.
@@ -45,7 +42,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - visible. Otherwise - invisible.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool IsVisible();
 
 		/// <summary>
@@ -70,7 +66,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - read-only. Otherwise - read-write.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool IsReadOnly();
 
 		/// <summary>
@@ -90,7 +85,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool GetValidRange( Object minValue, Object maxValue, Object delta);
 
 		/// <summary>
@@ -102,7 +96,6 @@ namespace Garleza.Utilities
 		/// <returns>
 		/// <b>true</b> - on success. Otherwise - failure.
 		/// </returns>
-		[return: MarshalAs( UnmanagedType.U1 )]
 		public abstract bool EnumValidValues(
 			ref int validValuesAmount,
 			ArrayList validValues,
