@@ -105,7 +105,7 @@ namespace Garleza.Utilities
 			ArrayList guids;
 			while(!bStopThreadProc)
 			{
-				if(Kernel32.WaitForSingleObject(m_hCallbackEvent, 20) != 0)
+				if(Kernel32.WaitForSingleObject(m_hCallbackEvent, 20) != Kernel32.WAIT_OBJECT_0)
 					continue;
 
 				ModuleCallback* mc = m_pModuleCallback;

@@ -51,9 +51,9 @@ namespace Garleza.Utilities
 		/// <summary>
 		/// Returns the stored pointer without adding a reference.
 		/// </summary>
-		public static unsafe implicit operator IReferenceClock*( InternalReferenceClock imc )
+		public static unsafe implicit operator IReferenceClock*( InternalReferenceClock referenceClock )
 		{
-			return imc.m_pReferenceClock;
+			return referenceClock.m_pReferenceClock;
 		}
 
 		/// <summary>
